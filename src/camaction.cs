@@ -21,9 +21,8 @@ public class camaction : MonoBehaviour {
 			
 		}else if(GameObject.FindWithTag("Enemy") != null){
 
-			Vector3 tempz = new Vector3 (GameObject.FindWithTag("Enemy").transform.position.x,GameObject.FindWithTag("Enemy").transform.position.y+ 2,GameObject.FindWithTag("Enemy").transform.position.z);
-			Vector3 moveposs = Vector3.Lerp (transform.position,tempz ,8 * Time.deltaTime);
-			transform.position = moveposs;
+			Vector3 aboveenemy = new Vector3 (GameObject.FindWithTag("Enemy").transform.position.x,GameObject.FindWithTag("Enemy").transform.position.y+ 2,GameObject.FindWithTag("Enemy").transform.position.z);
+			transform.position = Vector3.Lerp (transform.position,aboveenemy ,8 * Time.deltaTime);
 			transform.LookAt(GameObject.FindWithTag("Enemy").transform);
 			Time.timeScale=0.2f;
 			
