@@ -24,7 +24,7 @@ public class Store : MonoBehaviour
    private  Vector3 Buy3pos= new Vector3(0.71f,0.15f,1); 
 	
 
-	private bool onTimeclick;
+	private bool purchasing;
 	private bool mgamesclicked;
 	
 	void  Start (){
@@ -63,7 +63,7 @@ public class Store : MonoBehaviour
 		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
 		GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
 		
-		onTimeclick = false;
+		purchasing = false;
 		
 		string[] skus = new string[] { "com.calvivia.jurassichunt3d.noads", "com.calvivia.jurassichunt3d.unlockallguns", "com.calvivia.jurassichunt3d.unlockalllevelsandguns"};
 
@@ -101,7 +101,7 @@ public class Store : MonoBehaviour
 	
 	private void purchaseSucceededEvent( GooglePurchase purchase )
 {
-	onTimeclick = false;
+	purchasing = false;
 
 	if(purchase.productId == "com.calvivia.jurassichunt3d.noads"){
 		PlayerPrefs.SetString(gameEnum.NoAds,"true");
@@ -132,7 +132,7 @@ public class Store : MonoBehaviour
 
 void purchaseFailedEvent( string error )
 {
-	onTimeclick = false;
+	purchasing = false;
 		
 		string[] skus = new string[] { "com.calvivia.jurassichunt3d.noads", "com.calvivia.jurassichunt3d.unlockallguns", "com.calvivia.jurassichunt3d.unlockalllevelsandguns"};
 			
@@ -201,22 +201,22 @@ Debug.Log( string.Format( "queryInventorySucceededEvent. total purchases: {0}, t
 			
 		}
 		
-		if (Buy1.GetScreenRect ().Contains (position) && onTimeclick == false && Buy1.gameObject.activeInHierarchy) {
+		if (Buy1.GetScreenRect ().Contains (position) && purchasing == false && Buy1.gameObject.activeInHierarchy) {
 
 			GoogleIAB.purchaseProduct("com.calvivia.jurassichunt3d.noads","payload that gets stored and returned");
-			onTimeclick=true;
+			purchasing=true;
 			
 		}
 		
-		if (Buy2.GetScreenRect ().Contains (position) && onTimeclick == false && Buy2.gameObject.activeInHierarchy) {
+		if (Buy2.GetScreenRect ().Contains (position) && purchasing == false && Buy2.gameObject.activeInHierarchy) {
 			GoogleIAB.purchaseProduct("com.calvivia.jurassichunt3d.unlockallguns","payload that gets stored and returned");
-			onTimeclick=true;
+			purchasing=true;
 			
 		}
 		
-		if (Buy3.GetScreenRect ().Contains (position) && onTimeclick == false && Buy3.gameObject.activeInHierarchy) {
+		if (Buy3.GetScreenRect ().Contains (position) && purchasing == false && Buy3.gameObject.activeInHierarchy) {
 			GoogleIAB.purchaseProduct("com.calvivia.jurassichunt3d.unlockalllevelsandguns","payload that gets stored and returned");
-			onTimeclick=true;
+			purchasing=true;
 		
 		}
 	
